@@ -16,7 +16,7 @@ namespace UnityEngine
     public class Object
     {
         // Every object made so far, in a scene or not.
-        private static readonly List<Object> All = new();
+        internal static readonly List<Object> All = new();
         private static readonly MethodInfo Clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
         public Object()
@@ -49,13 +49,11 @@ namespace UnityEngine
             }
             return copy;
         }
-
-        internal static T[] FindAll<T>() => All.OfType<T>().ToArray();
     }
 
     public static class Resources
     {
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.FindAll<T>();
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.All.OfType<T>().ToArray();
     }
 
     // A default scene, as a prefab's, is not valid.
